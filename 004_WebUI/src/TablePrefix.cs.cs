@@ -1,0 +1,19 @@
+namespace Web.UI
+{
+    public class TablePrefix
+    {
+        protected static string GetTablePrefix()
+        {
+            string StrTable = "";
+            return StrTable;
+        }
+
+        /// <summary>
+        /// Returns the name unchanged, so no prefix is ever added.
+        /// </summary>
+        public static string GetTableName(string TableName)
+        {
+            return TableName;
+        }
+    }
+}
