@@ -10,12 +10,21 @@ namespace Base.Fun
     /// </summary>
     public class fun
     {
+        private static Configuration exeConfig;
         /// <summary>
         /// 读取appSettings，不存在时为空
         /// </summary>
         public static string getapp(string key)
         {
             string value = ConfigurationManager.AppSettings[key];
+            // Mono 在程序外（测试、任务程序）触及System.Web后改读web.config，此时读程序自己的配置
+            if (value == null && HttpContext.Current == null)
+            {
+                if (exeConfig == null)
+                    exeConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                KeyValueConfigurationElement item = exeConfig.AppSettings.Settings[key];
+                value = item == null ? null : item.Value;
+            }
             return value == null ? "" : value;
         }
 

@@ -4,7 +4,6 @@ using System.Web;
 using System.Text;
 using System.Web.UI;
 using Base.Fun;
-using Base.Page;
 using Web.Language;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Text;
 using Web.Language;
-using Base.Page;
 
 namespace Web.UI.Admin
 {
