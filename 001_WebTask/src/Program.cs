@@ -41,15 +41,15 @@ namespace Web.Task
             {
                 PipeSecurity p = new PipeSecurity();
                 p.SetAccessRule(new PipeAccessRule(@"Everyone", PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
-                using (NamedPipeServerStream pipeStream = new NamedPipeServerStream("SYCMSwebtask", PipeDirection.InOut, 10, PipeTransmissionMode.Message,
-                       PipeOptions.Asynchronous, 1024, 1024, p))
+                using (NamedPipeServerStream pipeStream = new NamedPipeServerStream("SYCMSwebtask", PipeDirection.InOut, 10, PipeTransmissionMode.Byte,
+                       PipeOptions.Asynchronous, 1024, 1024, Environment.OSVersion.Platform == PlatformID.Win32NT ? p : null))
                 {
                     //等待客户端的连接
                     pipeStream.WaitForConnection();
                     using (StreamReader sr = new StreamReader(pipeStream))
                     {
                         string temp = "";
-                        while (pipeStream.IsConnected)
+                        while (pipeStream.IsConnected && temp != null)
                         {
                             temp = sr.ReadLine();
                             Console.WriteLine(temp);

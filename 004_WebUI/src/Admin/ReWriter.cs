@@ -106,7 +106,7 @@ namespace Web.UI.Admin
                 {
                     // Topics go through the same domain match as sections, so one call covers both
                     // for a single domain.
-                    _DoMainID = Category.DoMain(item.SpecialId);
+                    _DoMainID = Special.DoMain(item.SpecialId);
                     if (ReadDoMainID.Equals(_DoMainID))
                     {
                         if (fun.pnumeric(_DoMainID))

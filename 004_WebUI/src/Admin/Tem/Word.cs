@@ -14,6 +14,7 @@ using Web.BLL.Admin.Tem;
 using Web.Language;
 using Base.DataBase;
 using System.IO;
+using Base.Log;
 
 namespace Web.UI.Admin.Tem
 {
@@ -532,7 +533,7 @@ namespace Web.UI.Admin.Tem
                 }
                 else
                 {
-                    Base.Log.Log.Add(Log.Operation.Modify, Web.BLL.TablePrefix.GetTableName("Tem_Mdb_Word"));
+                    Base.Log.Log.Add(Log.Operation.Modify, TablePrefix.GetTableName("Tem_Mdb_Word"));
                 }
             }
             else
@@ -543,7 +544,7 @@ namespace Web.UI.Admin.Tem
                 }
                 else
                 {
-                    Base.Log.Log.Add(Log.Operation.Add, Web.BLL.TablePrefix.GetTableName("Tem_Mdb_Word"));
+                    Base.Log.Log.Add(Log.Operation.Add, TablePrefix.GetTableName("Tem_Mdb_Word"));
                 }
             }
             WordModel.Id = "";
