@@ -3,7 +3,7 @@
 <html>
 <head>
     <meta charset="utf-8" />
-    <title>SyCms</title>
+    <title>管理中心</title>
 </head>
 <body>
     <div id="WinLoadViewWait"><%= Web.UI.Admin.Default.LoadView() %></div>

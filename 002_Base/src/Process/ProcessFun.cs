@@ -11,11 +11,16 @@ namespace Base.Process
         public static int getRuningProcess(string name, string path)
         {
             int num = 0;
-            foreach (global::System.Diagnostics.Process p in global::System.Diagnostics.Process.GetProcessesByName(name))
+            foreach (global::System.Diagnostics.Process p in global::System.Diagnostics.Process.GetProcesses())
             {
                 try
                 {
-                    if (string.IsNullOrEmpty(path) || p.MainModule.FileName.Contains(path))
+                    string file = p.MainModule.FileName;
+                    // Mono运行的程序进程为mono，程序文件在其命令行中
+                    if (global::System.IO.Path.GetFileName(file).StartsWith("mono"))
+                        foreach (string a in global::System.IO.File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0'))
+                            if (a.EndsWith(".exe")) { file = a; break; }
+                    if (string.Equals(global::System.IO.Path.GetFileNameWithoutExtension(file), name, global::System.StringComparison.OrdinalIgnoreCase) && (string.IsNullOrEmpty(path) || file.Contains(path)))
                         num++;
                 }
                 catch (global::System.Exception) { }
