@@ -146,6 +146,8 @@ namespace Program.Tests
             Assert.Contains("ClassID=2&SpecialID=2&IsCategory=1&IsIndex=0", rules);
             Assert.Contains("<LookFor><![CDATA[/html/s2/(\\d*)_(\\d*).html]]></LookFor>", rules);
             Assert.DoesNotContain("/html/c1/", rules);
+            // special 1 is on the main site although category 1 (same id) has a domain
+            Assert.Contains("<LookFor><![CDATA[/html/s1(\\/?)]]></LookFor>", rules);
             string domainRules = ReWriter.SystemRewriter("1");
             Assert.Contains("<LookFor><![CDATA[/html/c1(\\/?)]]></LookFor>", domainRules);
             Assert.DoesNotContain("/html/c2/", domainRules);

@@ -104,8 +104,6 @@ namespace Web.UI.Admin
                 global::System.Collections.Generic.List<Web.Model.Admin.Special> slist = sbll.ReadAllBasicList();
                 foreach (Web.Model.Admin.Special item in slist)
                 {
-                    // Topics go through the same domain match as sections, so one call covers both
-                    // for a single domain.
                     _DoMainID = Special.DoMain(item.SpecialId);
                     if (ReadDoMainID.Equals(_DoMainID))
                     {
