@@ -58,12 +58,11 @@ namespace Web.UI.Admin
             Arti.CreatePage(html, List_Tem, ListUrl, Domain, FileName, "ClassID=" + SpecialID + "&IsCategory=0&IsIndex=0", null, ResponseFileName);
         }
         /// <summary>
-        /// 按专题的设置生成其首页与列表页
+        /// 按专题的设置生成其首页与列表页，并给出专题的域名与目录
         /// </summary>
-        internal static Web.Model.Admin.Special CreateOne(CmsHtml.Html html, string SpecialID, string ResponseFileName)
+        internal static Web.Model.Admin.Special CreateOne(CmsHtml.Html html, string SpecialID, string ResponseFileName, ref string Domain, ref string FileName)
         {
             Web.Model.Admin.Special model = Read(SpecialID);
-            string Domain = "", FileName = "";
             Web.UI.Admin.NoTable.Domain.GetDomain(model.DoMainId, ref Domain, ref FileName);
             if (model.SpecialId.Length > 0)
                 CreateSpecial(html, SpecialID, model.SpecialUrl, model.Index_Tem, model.ListUrl, model.List_Tem, model.DoMainId, Domain, FileName, ResponseFileName);
@@ -77,9 +76,8 @@ namespace Web.UI.Admin
             string[] ids = SpecialIDs.Split(new char[] { ',' }, global::System.StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < ids.Length; i++)
             {
-                Web.Model.Admin.Special model = CreateOne(html, ids[i], ResponseFileName);
                 string Domain = "", FileName = "";
-                Web.UI.Admin.NoTable.Domain.GetDomain(model.DoMainId, ref Domain, ref FileName);
+                Web.Model.Admin.Special model = CreateOne(html, ids[i], ResponseFileName, ref Domain, ref FileName);
                 Arti.CreateContent(html, ResponseFileName, ids[i], model.DoMainId, Domain, FileName, model.ModelId, ContentType, args, "1", i + 1, ids.Length);
             }
         }

@@ -42,8 +42,9 @@ namespace Web.UI.Admin.System
             }
             else
             {
+                string Domain = "", FileName = "";
                 foreach (string id in parents)
-                    Special.CreateOne(html, id, "");
+                    Special.CreateOne(html, id, "", ref Domain, ref FileName);
             }
             html.Dispose();
         }

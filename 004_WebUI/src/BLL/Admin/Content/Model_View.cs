@@ -13,14 +13,16 @@ namespace Web.BLL.Admin.Content
         private const string ViewWhere = "[ClassID]=@ClassID and [Type]=@Type and [ListType]=@ListType";
 
         /// <summary>
-        /// 视图条件参数
+        /// 视图条件参数（UserID不为null时加@UserID）
         /// </summary>
-        private List<DbParameter> ViewPs(Database db, string ClassID, string Type, string ListType)
+        private List<DbParameter> ViewPs(Database db, string ClassID, string Type, string ListType, string UserID = null)
         {
             List<DbParameter> ps = new List<DbParameter>();
             ps.Add(db.CreateParameter("@ClassID", ClassID));
             ps.Add(db.CreateParameter("@Type", Type));
             ps.Add(db.CreateParameter("@ListType", ListType));
+            if (UserID != null)
+                ps.Add(db.CreateParameter("@UserID", UserID));
             return ps;
         }
 
@@ -45,8 +47,7 @@ namespace Web.BLL.Admin.Content
         public void Insert(Web.Model.Admin.Content.Model_View m)
         {
             Database db = new Database();
-            List<DbParameter> ps = ViewPs(db, m.ClassID, m.Type, m.ListType);
-            ps.Add(db.CreateParameter("@UserID", m.UserID));
+            List<DbParameter> ps = ViewPs(db, m.ClassID, m.Type, m.ListType, m.UserID);
             ps.Add(db.CreateParameter("@Field", m.Field));
             db.RunSql("insert into [Model_View]([ClassID],[Type],[ListType],[UserID],[Field]) values(@ClassID,@Type,@ListType,@UserID,@Field)", ps.ToArray());
             db.Dispose();
@@ -58,8 +59,7 @@ namespace Web.BLL.Admin.Content
         public Web.Model.Admin.Content.Model_View ReadList(Web.Model.Admin.Content.Model_View m)
         {
             Database db = new Database();
-            List<DbParameter> ps = ViewPs(db, m.ClassID, m.Type, m.ListType);
-            ps.Add(db.CreateParameter("@UserID", m.UserID));
+            List<DbParameter> ps = ViewPs(db, m.ClassID, m.Type, m.ListType, m.UserID);
             DataTable dt = db.GetData("select [Field] from [Model_View] where " + ViewWhere + " and [UserID]=@UserID order by [ID]", ps.ToArray());
             db.Dispose();
             List<string> L = new List<string>();
@@ -82,8 +82,7 @@ namespace Web.BLL.Admin.Content
         public string FieldIDClose(Web.Model.Admin.Content.Model_View m)
         {
             Database db = new Database();
-            List<DbParameter> ps = ViewPs(db, m.ClassID, m.Type, m.ListType);
-            ps.Add(db.CreateParameter("@UserID", m.UserID));
+            List<DbParameter> ps = ViewPs(db, m.ClassID, m.Type, m.ListType, m.UserID);
             ps.Add(db.CreateParameter("@Field", m.Field));
             string id = db.GetValue("select [ID] from [Model_View] where " + ViewWhere + " and [UserID]=@UserID and [Field]=@Field", ps.ToArray()).ToString();
             db.Dispose();
@@ -187,8 +186,7 @@ namespace Web.BLL.Admin.Content
         public void Delete_User(string ClassID, string Type, string ListType, string UserID)
         {
             Database db = new Database();
-            List<DbParameter> ps = ViewPs(db, ClassID, Type, ListType);
-            ps.Add(db.CreateParameter("@UserID", UserID));
+            List<DbParameter> ps = ViewPs(db, ClassID, Type, ListType, UserID);
             db.RunSql("delete from [Model_View] where " + ViewWhere + " and [UserID]=@UserID", ps.ToArray());
             db.Dispose();
         }
