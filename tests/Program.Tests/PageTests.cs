@@ -81,7 +81,7 @@ namespace Program.Tests
         [Fact]
         public void CreateClassWritesPagesIntoDomainFolderAndRemakesParents()
         {
-            string[] made = Create("&action=class&classid=2,3,4");
+            string[] made = Create("&action=class&classid=2,999,3,4");
             Assert.Equal(new[] { "/html/c2/", "/html/c2/rss.xml", "/html/c2/list.html", "/html/c2/rss.xml", "/html/c3/", "/html/c3/rss.xml" }, made);
             Assert.Equal("P2-1", Read("html/c2/index.html"));
             Assert.Equal("R2", Read("html/c2/rss.xml"));
@@ -164,6 +164,9 @@ namespace Program.Tests
             Assert.Equal("['0','列表地址与｛新闻 > 国内｝栏目地址相同。','',0]", Repeat_Url.IsExist("1", "1", "/html/y/"));
             Repeat_Url.Update("0", "2");
             Assert.Equal(0, db.GetRowCount("select * from [Repeat_Url]"));
+            // an address held by a special (Type 2, ClassID is the special's id) names no category
+            Assert.True(db.ExeSql("insert into [Repeat_Url]([ClassID],[Type],[Url]) values(23,2,'/sp/c/')"), db.ErrMessage);
+            Assert.Equal("['0','栏目地址与｛｝专题地址相同。','',0]", Repeat_Url.IsExist("0", "2", "/sp/c/"));
             Repeat_Url.SetTemList("List=\"1\"", "4", "1", "0", "http://a.test/html/c1/index.html", "1");
             Assert.Equal("/html/c1/rss.xml", db.GetValue("select [Url] from [Repeat_Url] where [Type]=4 and [TemID]='1'").ToString());
             db.Dispose();

@@ -19,7 +19,7 @@ namespace Web.UI.Admin
             db.Dispose();
             Web.Model.Admin.Category model = list.Count > 0 ? list[0] : new Web.Model.Admin.Category();
             if (list.Count == 0)
-                model.DoMainId = model.ModelId = model.ParentPath = "";
+                model.DoMainId = model.ModelId = model.ParentPath = model.ClassName = "";
             return model;
         }
         /// <summary>
