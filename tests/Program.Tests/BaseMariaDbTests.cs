@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using Base.Conn;
+using Base.DataBase;
 using Base.Fun;
+using Web.BLL.Admin;
 using Web.Model.Admin.Tem;
 using Xunit;
 
@@ -64,6 +69,25 @@ namespace Program.Tests
             Assert.Null(db.RunProcForObject("sp_Missing"));
             Assert.NotEqual("", db.ErrMessage);
             db.Dispose();
+        }
+
+        [Fact]
+        public void FieldMessageTypesBooleanIntDecimalText()
+        {
+            Database db = new Database(fun.getapp("MySqlLinkStr"), "MySql");
+            Assert.True(db.ExeSql("DROP TABLE IF EXISTS [bars_item]"), db.ErrMessage);
+            Assert.True(db.ExeSql("CREATE TABLE [bars_item] ([flag] BOOLEAN, [num] INT, [price] DECIMAL(10,2), [body] TEXT)"), db.ErrMessage);
+            db.Dispose();
+            // FieldMessage reads the site database of the settings
+            NameValueCollection app = ConfigurationManager.AppSettings;
+            string type = app["SqlDataBaseType"], link = app["SqlLinkStr"];
+            app.Set("SqlDataBaseType", "MySql");
+            app.Set("SqlLinkStr", fun.getapp("MySqlLinkStr"));
+            List<Base.DataBase.Model.Word> list;
+            try { list = new FieldMessage().ReadList("bars_item"); }
+            finally { app.Set("SqlDataBaseType", type); app.Set("SqlLinkStr", link); }
+            DataWordType dtype = new DataWordType("");
+            Assert.Equal("flag:6,num:1,price:3,body:4", string.Join(",", list.ConvertAll(w => w.ColName + ":" + (int)dtype.SqlType(w.TypeName, w.Xscale))));
         }
     }
 }

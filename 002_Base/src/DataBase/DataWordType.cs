@@ -35,7 +35,7 @@ namespace Base.DataBase
             int p = t.IndexOf('(');
             if (p >= 0)
                 t = t.Substring(0, p).Trim();
-            if (t == "bit" || t == "bool" || t == "boolean" || t == "tinyint(1)")
+            if (t == "bit" || t == "bool" || t == "boolean" || (typeName ?? "").ToLower() == "tinyint(1)")
                 return WordType.布尔;
             if (t.Contains("int"))
                 return WordType.整数;

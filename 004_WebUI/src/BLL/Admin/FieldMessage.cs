@@ -30,7 +30,7 @@ namespace Web.BLL.Admin
                     sql = "select [name] as ColName,[type] as TypeName,[pk]>0 as ColStat from pragma_table_info(@TableName) order by [cid]";
                     break;
                 case Difference.DataBaseType.MySql:
-                    sql = "select c.COLUMN_NAME as ColName,c.DATA_TYPE as TypeName,c.NUMERIC_SCALE as Xscale,c.COLUMN_KEY='PRI' as ColStat,"
+                    sql = "select c.COLUMN_NAME as ColName,c.COLUMN_TYPE as TypeName,c.NUMERIC_SCALE as Xscale,c.COLUMN_KEY='PRI' as ColStat,"
                         + "exists(select 1 from information_schema.STATISTICS s where s.TABLE_SCHEMA=c.TABLE_SCHEMA and s.TABLE_NAME=c.TABLE_NAME and s.COLUMN_NAME=c.COLUMN_NAME and s.INDEX_TYPE='FULLTEXT') as IsFulltextindexed"
                         + " from information_schema.COLUMNS c where c.TABLE_SCHEMA=database() and c.TABLE_NAME=@TableName order by c.ORDINAL_POSITION";
                     break;
