@@ -16,7 +16,9 @@ namespace Program.Tests
         {
             [Field(IsIndex = true, IsInsert = true)]
             public string RoleID { get; set; }
+            // an attribute of another kind with a named argument is no field setting
             [Field(FieldName = "RoleName")]
+            [System.Xml.Serialization.XmlElement(ElementName = "name")]
             public string Name { get; set; }
         }
 
@@ -52,7 +54,7 @@ namespace Program.Tests
                 Assert.True(dr.Read());
                 Assert.Equal("编辑!", dr.GetString(0));
             }
-            // ExecuteReader closes the connection; the next call opens a new one
+            // ExecuteReader leaves the connection open for the next call
             using (IDataReader dr = db.GetDr("select [RoleName] from [Roles] order by [RoleID] desc"))
             {
                 Assert.True(dr.Read());
@@ -93,10 +95,15 @@ namespace Program.Tests
 
             Assert.Equal(1, db.delete("Tem_Mdb", "[Id]=@id", db.CreateParameter("@id", 1)));
             Assert.Equal(2, Count("1=1"));
+            // without a where string every row is updated or deleted
+            Assert.Equal(2, db.update("Tem_Mdb", "[SqlLink]=@l", db.CreateParameter("@l", "x")));
+            Assert.Equal(2, Count("[SqlLink]='x'"));
 
             // an index marked IsInsert is written and its value returned
             Assert.Equal("7", db.insert("Roles", new RoleRow { RoleID = "7", Name = "审核" }));
             Assert.Equal("审核", db.selectWhere<RoleRow>("Roles", "[RoleID]=@id", db.CreateParameter("@id", 7)).Name);
+            Assert.Equal(1, db.delete("Roles"));
+            Assert.Equal(0, Convert.ToInt32(db.GetValue("select count(*) from [Roles]")));
             db.Dispose();
         }
 
@@ -107,9 +114,21 @@ namespace Program.Tests
             Database tr = new Database(true);
             Assert.Equal("1", tr.insert("Tem_Mdb", NewMdb("Arti", "0")).ToString());
             Assert.Equal(1, tr.RunSql("update [Tem_Mdb] set [Title]=@t", tr.CreateParameter("@t", "x")));
+            // a reader leaves the connection and its transaction open
+            using (IDataReader dr = tr.ExecuteReader("select [Title] from [Tem_Mdb]"))
+                Assert.True(dr.Read());
+            Assert.Equal("2", tr.insert("Tem_Mdb", NewMdb("Task", "0")).ToString());
             Assert.Equal(0, Count("1=1"));
             Assert.True(tr.Close());
             Assert.Equal(1, Count("[Title]='x'"));
+            Assert.Equal(2, Count("1=1"));
+
+            // a failed last statement rolls the transaction back
+            tr = new Database(true);
+            Assert.Equal(1, tr.RunSql("delete from [Tem_Mdb] where [Id]=1"));
+            Assert.Equal(0, tr.RunSql("insert into [Tem_Mdb]([Nope]) values(1)"));
+            Assert.False(tr.Close());
+            Assert.Equal(2, Count("1=1"));
         }
 
         [Fact]
@@ -124,6 +143,11 @@ namespace Program.Tests
             Assert.Contains(table + "] where [a]=@a\r\n@a = v1", System.IO.File.ReadAllText(log));
             Assert.True(db.ExeSql("select 1"));
             Assert.Equal("", db.ErrMessage);
+            // a parameter without a value is logged as empty
+            System.Data.Common.DbParameter none = db.CreateParameter();
+            none.ParameterName = "@n";
+            Assert.False(db.ExeSql("select * from [" + table + "] where [a]=@n", none));
+            Assert.Contains(table + "] where [a]=@n\r\n@n = ", System.IO.File.ReadAllText(log));
             Assert.Equal("", db.insert(table, NewMdb("Arti", "0")));
             Assert.Contains(table, db.ErrMessage);
             Assert.Equal(0, db.RunSql("insert into [" + table + "] values(1)"));

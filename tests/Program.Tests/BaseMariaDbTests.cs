@@ -42,6 +42,10 @@ namespace Program.Tests
             Assert.Equal("Task", db.selectListWhere<Mdb>("Tem_Mdb", "[IsSys]=@IsSys", "order by [Id] desc", "1", db.CreateParameter("@IsSys", 0))[0].Mdbname);
             // quoted text keeps its brackets and its @
             Assert.Equal("2", db.GetValue("select [Id] from [Tem_Mdb] where [Title]='[x]@Title' and [Mdbname]=@Title", db.CreateParameter("@Title", "Task")).ToString());
+            // a where parameter named as a property binds in its place
+            Assert.Equal(1, db.update("Tem_Mdb", NewMdb("Logs", "日志"), "[Mdbname]=@Mdbname", db.CreateParameter("@Mdbname", "Task")));
+            Assert.Equal("Task", db.select<Mdb>("Tem_Mdb", "2").Mdbname);
+            Assert.Equal("日志", db.select<Mdb>("Tem_Mdb", "2").Title);
             db.Dispose();
         }
 

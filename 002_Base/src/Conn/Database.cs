@@ -154,26 +154,26 @@ namespace Base.Conn
         public bool Close()
         {
             bool _return = false;
-            ErrMessage = "";
             // Close clears dbHelper, so every member that uses it throws NullReferenceException
             // afterwards, until ModiySQL installs a new helper.
             dbHelper = null;
             if (conn != null && conn.State == System.Data.ConnectionState.Open)
             {
-                // In transaction mode Close commits the pending transaction. In plain mode it
-                // returns false even when the connection closed normally.
+                // In transaction mode Close commits the pending transaction, or rolls it back when
+                // the last statement left an error in ErrMessage. In plain mode it returns false
+                // even when the connection closed normally.
                 if (_sqlTransaction)
                 {
-                    sqlTran.Commit();
                     if (ErrMessage.Length > 0)
                         sqlTran.Rollback();
-                    else _return = true;
+                    else { sqlTran.Commit(); _return = true; }
                     sqlTran.Dispose();
                     sqlTran = null;
                 }
                 conn.Close();
                 conn = null;
             }
+            ErrMessage = "";
             return _return;
         }
         /// <summary>
@@ -444,6 +444,10 @@ namespace Base.Conn
             OpenConn();
             cmd.Connection = conn;
             cmd.CommandType = CommandType.StoredProcedure;
+            if (_sqlTransaction && sqlTran != null)
+            {
+                cmd.Transaction = sqlTran;
+            }
             if (ps != null)
             {
                 cmd.Parameters.Clear();
@@ -648,16 +652,17 @@ namespace Base.Conn
                 List<DbParameter> ps = new List<DbParameter>();
                 Dictionary<string, string> validField = new Dictionary<string, string>();
                 // wPs must not be null. Two where parameters whose names differ only in case make
-                // Dictionary.Add throw ArgumentException.
+                // Dictionary.Add throw ArgumentException. The names are kept without their
+                // one-character prefix such as "@".
                 foreach (DbParameter p in wPs)
                 {
-                    validField.Add(p.ParameterName.ToLower(), "");
+                    validField.Add(p.ParameterName.Substring(1).ToLower(), "");
                 }
                 foreach (string key in propAndValue.Keys)
                 {
                     // A property is left out of SET and out of the parameter list when its name,
-                    // ignoring case, equals a where parameter's ParameterName exactly as given,
-                    // prefix included. The where parameters are then the ones that bind.
+                    // ignoring case, equals a where parameter's name less its prefix, so "@Title"
+                    // matches Title. The where parameters are then the ones that bind.
                     if (!validField.ContainsKey(key.ToLower()))
                     {
                         if (!propAndValue[key].faModel.IsIndex && !propAndValue[key].faModel.IsModel && !propAndValue[key].faModel.IsExternal)
@@ -672,7 +677,7 @@ namespace Base.Conn
                 {
                     // tableName, setField, whereStr and orderStr are concatenated as raw text.
                     // Values inside them have to be supplied through parameters.
-                    string Sql = @"UPDATE [" + tableName + "] SET " + setFields.ToString().TrimEnd(',') + " WHERE " + @where;
+                    string Sql = @"UPDATE [" + tableName + "] SET " + setFields.ToString().TrimEnd(',') + (string.IsNullOrEmpty(@where) ? "" : " WHERE " + @where);
                     return GetRowCount(Sql, ps.ToArray());
                 }
             }
@@ -686,7 +691,7 @@ namespace Base.Conn
 
         public int update(string tableName, string setField, string whereStr, params DbParameter[] wPs)
         {
-            string Sql = @"UPDATE [" + tableName + "] SET " + setField + " WHERE " + whereStr;
+            string Sql = @"UPDATE [" + tableName + "] SET " + setField + (string.IsNullOrEmpty(whereStr) ? "" : " WHERE " + whereStr);
             return GetRowCount(Sql, wPs);
         }
 
@@ -708,7 +713,7 @@ namespace Base.Conn
         /// <returns></returns>
         public int delete(string tableName, string whereStr, params DbParameter[] wPs)
         {
-            string Sql = @"DELETE FROM [" + tableName + "] WHERE " + whereStr;
+            string Sql = @"DELETE FROM [" + tableName + "]" + (string.IsNullOrEmpty(whereStr) ? "" : " WHERE " + whereStr);
             return GetRowCount(Sql, wPs);
         }
         /// <summary>
@@ -1043,6 +1048,7 @@ namespace Base.Conn
         /// <returns></returns>
         public DataTable GetData(string sql, params DbParameter[] ps)
         {
+            ErrMessage = "";
             DbCommand cmd = CreateSql(ref sql, ps);
             DataTable dt = new DataTable();
             try
@@ -1339,11 +1345,6 @@ namespace Base.Conn
             }
             finally
             {
-                if (cmd.Connection.State != ConnectionState.Closed)
-                {
-                    cmd.Connection.Close();
-                    cmd.Connection.Dispose();
-                }
                 cmd.Parameters.Clear();
                 cmd.Dispose();
             }
@@ -1463,14 +1464,13 @@ namespace Base.Conn
 
                     Base.Conn.Attribute.FieldAttribute faModel = null;
                     var aaObjList = property.GetCustomAttributesData();
-                    // Named arguments of every attribute on the property are copied into a new
-                    // FieldAttribute. A later attribute with named arguments replaces an earlier
-                    // one. Each argument name must also be a FieldAttribute property, or
-                    // GetProperty returns null.
+                    // Named arguments of each FieldAttribute on the property are copied into a new
+                    // FieldAttribute, and other attributes are ignored. A later FieldAttribute
+                    // with named arguments replaces an earlier one.
                     foreach (var aaobj in aaObjList)
                     {
                         var NamedArguments = aaobj.NamedArguments;
-                        if (NamedArguments != null && NamedArguments.Count > 0)
+                        if (NamedArguments != null && NamedArguments.Count > 0 && aaobj.AttributeType == typeof(Base.Conn.Attribute.FieldAttribute))
                         {
                             faModel = new Base.Conn.Attribute.FieldAttribute();
                             foreach (var arg in NamedArguments)
@@ -1539,7 +1539,7 @@ namespace Base.Conn
                 foreach (var aaobj in aaObjList)
                 {
                     var NamedArguments = aaobj.NamedArguments;
-                    if (NamedArguments != null && NamedArguments.Count > 0)
+                    if (NamedArguments != null && NamedArguments.Count > 0 && aaobj.AttributeType == typeof(Base.Conn.Attribute.FieldAttribute))
                     {
                         faModel = new Base.Conn.Attribute.FieldAttribute();
                         foreach (var arg in NamedArguments)
@@ -1586,7 +1586,7 @@ namespace Base.Conn
                 {
                     // Each parameter is appended on its own line as "name = value", for example
                     // "DELETE FROM [t] WHERE id=@id\r\n@id = 5".
-                    errMessage.Append("\r\n" + row.ParameterName + " = " + row.Value.ToString());
+                    errMessage.Append("\r\n" + row.ParameterName + " = " + row.Value);
                 }
             }
             return errMessage.ToString();

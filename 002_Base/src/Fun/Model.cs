@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Data;
@@ -15,9 +16,9 @@ namespace Base.Fun
     {
         /// <summary>
         /// Keyed by the type's FullName. Each inner dictionary is keyed by property name, not by
-        /// column name.
+        /// column name. Threads may build the same type's entry at once; the first one added stays.
         /// </summary>
-        private static Dictionary<string, Dictionary<string, modelField>> modelFieldDic = new Dictionary<string, Dictionary<string, modelField>>();
+        private static ConcurrentDictionary<string, Dictionary<string, modelField>> modelFieldDic = new ConcurrentDictionary<string, Dictionary<string, modelField>>();
 
         /// <summary>
         /// 类型转换
@@ -62,13 +63,13 @@ namespace Base.Fun
                 {
                     FieldAttribute fileAttr = null;
                     IList<CustomAttributeData> attrs = item.GetCustomAttributesData();
-                    // Only named attribute arguments are read, and constructor arguments are
-                    // ignored. If several attributes have named arguments, the last one replaces
-                    // the earlier ones.
+                    // Only named arguments of FieldAttribute are read, and constructor arguments
+                    // and other attributes are ignored. If several FieldAttributes have named
+                    // arguments, the last one replaces the earlier ones.
                     foreach (CustomAttributeData attr in attrs)
                     {
                         IList<CustomAttributeNamedArgument> list = attr.NamedArguments;
-                        if (list != null && list.Count > 0)
+                        if (list != null && list.Count > 0 && attr.AttributeType == typeof(FieldAttribute))
                         {
                             fileAttr = new FieldAttribute();
                             foreach (CustomAttributeNamedArgument arg in list)
@@ -109,7 +110,7 @@ namespace Base.Fun
                     mf.dbType = Object2DbType(ptype);
                     dic.Add(item.Name, mf);
                 }
-                modelFieldDic.Add(type.FullName, dic);
+                modelFieldDic.TryAdd(type.FullName, dic);
             }
             return dic;
         }
