@@ -24,9 +24,8 @@ namespace Web.UI
             foreach (string str2 in Base.IO.Dir.ReadDirFile(realDirectory + "bin", "*.dll"))
             {
                 string noCheckDllName = "Base.dll,BigFileUploadHandle.dll,CKFinder.dll,CmsHtml.dll,createcss.dll,DiffieHellman.dll,HttpHandler.dll,ICSharpCode.SharpZipLib.dll,Interop.ADODB.dll,Interop.ADOX.dll,Lucene.Net.dll,Management.dll,MimeDecoder.dll,MongoDB.Bson.dll,MongoDB.Driver.dll,MySql.Data.dll,Newtonsoft.Json.Net20.dll,NPOI.dll,PanGu.dll,PanGu.Lucene.Analyzer.dll,PicFun.dll,SyCms.dll,SyCms.Window.dll,Web.BLL.dll,Web.DAL.dll,Web.Install.dll,Web.Model.dll,Web.UI.dll,WebLogin.dll,WebUser.dll,Winista.HtmlParser.dll,WordPlugin.dll,NPOI.OpenXml4Net.dll,NPOI.OpenXmlFormats.dll,NPOI.OOXML.dll,Tamir.SharpSSH.dll,Renci.SshNet.dll";//排除内置dll
-                // This is a substring test on the list, so a file whose name occurs inside any
-                // listed entry is skipped too.
-                if (!noCheckDllName.Contains(str2) && !str2.Contains(".Interface."))
+                // Only a file named exactly as a listed entry is skipped.
+                if (Array.IndexOf(noCheckDllName.Split(','), str2) < 0 && !str2.Contains(".Interface."))
                 {
                     try
                     {

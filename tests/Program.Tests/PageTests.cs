@@ -126,12 +126,13 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void CreateErrorIsLoggedOnlyWithoutResponseFile()
+        public void CreateErrorIsLoggedWithAndWithoutResponseFile()
         {
             // a folder where the list page must be written makes the write fail
             Directory.CreateDirectory(root + "html/c2/list.html");
             Create("&action=class&classid=2");
-            Assert.False(Directory.Exists(root + "Log"));
+            Assert.Contains("html/c2/list.html", File.ReadAllText(Directory.GetFiles(root + "Log")[0]));
+            Directory.Delete(root + "Log", true);
             CreateArti.Create("&action=class&classid=2", "", root);
             Assert.Contains("html/c2/list.html", File.ReadAllText(Directory.GetFiles(root + "Log")[0]));
         }

@@ -172,11 +172,13 @@ namespace Program.Tests
             // Arti: ID (key), ClassID, SpecialID, Title (TEXT), Content (TEXT), AddTime (DATETIME)
             string full = NewMdb("Arti", "0");
             Save(full, "ID", "编号", "1", "1");
-            Save(full, "Title", "标题", "2", "0", "1");
+            Save(full, "Title", "标题\"<b>", "2", "0", "1");
             UIWord ui = new UIWord();
             string html = ui.List(full);
             Assert.Contains("value=\"6\" name=\"RowsCount\"", html);
-            Assert.Equal("编号,ClassID,SpecialID,标题,Content,AddTime", string.Join(",", Posted(html, "Title")));
+            // a saved title is HTML-encoded in the box and in the text
+            Assert.Equal("编号,ClassID,SpecialID,标题&quot;&lt;b&gt;,Content,AddTime", string.Join(",", Posted(html, "Title")));
+            Assert.Contains("name=\"WordName_3\">标题&quot;&lt;b&gt;</td>", html);
             Assert.Equal("1,1,1,4,4,5", string.Join(",", Posted(html, "Type")));
             Assert.Equal("0,0,0,0,0,0", string.Join(",", Posted(html, "IsFullSearch")));
             Assert.Equal(2, Regex.Matches(html, "true.png").Count);

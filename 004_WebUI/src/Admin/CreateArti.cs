@@ -301,12 +301,8 @@ namespace Web.UI.Admin
             }
             catch (global::System.Exception ex)
             {
-               // Exceptions are logged only when no ResponseFileName is given. Otherwise they are
-               // dropped.
-               if (ResponseFileName.Length==0)
-               {
-                   Base.Error.Error.WriteError(ex,Path);
-               }
+               // Exceptions are logged, whether or not a ResponseFileName is given.
+               Base.Error.Error.WriteError(ex,Path);
             }
             finally
             {

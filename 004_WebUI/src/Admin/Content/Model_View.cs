@@ -61,7 +61,7 @@ namespace Web.UI.Admin.Content
         }
         /// <summary>
         /// IsType "0" to "3" picks one of four delete variants, and any other value deletes
-        /// nothing. Errors are logged and swallowed, so Add keeps inserting even when this fails.
+        /// nothing. Errors are logged and thrown again, so Add inserts nothing when this fails.
         /// </summary>
         public void Del(Web.Model.Admin.Content.Model_View ViewModel)
         {
@@ -88,6 +88,7 @@ namespace Web.UI.Admin.Content
             catch (global::System.Exception ex)
             {
                 Error.WriteError(ex);
+                throw;
             }
         }
 
