@@ -39,13 +39,23 @@ namespace Web.Task
         {
             while (true)
             {
+                //只接受运行本程序的用户的连接：Windows用管道的访问规则，其它系统用CurrentUserOnly(0x20000000)
+                bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
                 PipeSecurity p = new PipeSecurity();
-                p.SetAccessRule(new PipeAccessRule(@"Everyone", PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
+                if (windows)
+                    p.SetAccessRule(new PipeAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().User, PipeAccessRights.ReadWrite, System.Security.AccessControl.AccessControlType.Allow));
                 using (NamedPipeServerStream pipeStream = new NamedPipeServerStream("SYCMSwebtask", PipeDirection.InOut, 10, PipeTransmissionMode.Byte,
-                       PipeOptions.Asynchronous, 1024, 1024, Environment.OSVersion.Platform == PlatformID.Win32NT ? p : null))
+                       windows ? PipeOptions.Asynchronous : PipeOptions.Asynchronous | (PipeOptions)0x20000000, 1024, 1024, windows ? p : null))
                 {
-                    //等待客户端的连接
-                    pipeStream.WaitForConnection();
+                    //等待客户端的连接，其它用户的连接被拒绝
+                    try
+                    {
+                        pipeStream.WaitForConnection();
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                        continue;
+                    }
                     using (StreamReader sr = new StreamReader(pipeStream))
                     {
                         string temp = "";
