@@ -11,7 +11,7 @@ for p in nginx fastcgi; do
     fi
 done
 [ "$1" = "stop" ] && exit 0
-dotnet build "$SITE/../004_WebUI/Web.UI.csproj" || exit 1
+dotnet build "$SITE/../Web.UI/Web.UI.csproj" || exit 1
 nohup fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:9000 /logfile="$RUN/fastcgi.log" > "$RUN/fastcgi.out" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 nginx -p "$SITE/" -c nginx.conf -e "$RUN/error.log" -g "pid $RUN/nginx.pid;" || exit 1
