@@ -455,20 +455,20 @@ namespace Base.Conn
             }
             return cmd;
         }
-        private DbCommand CreateSql(ref string procName)
+        private DbCommand CreateSql(ref string sql)
         {
-            return CreateSql(ref procName, null);
+            return CreateSql(ref sql, null);
         }
-        private DbCommand CreateSql(ref string procName, params DbParameter[] ps)
+        private DbCommand CreateSql(ref string sql, params DbParameter[] ps)
         {
             if (dbHelper.ProviderName == Difference.DataBaseType.MySql)
             {
-                string[] HoldConns = procName.Split('\'');
-                for (int j = 0; j < HoldConns.Length; j++)
+                string[] sqlParts = sql.Split('\'');
+                for (int j = 0; j < sqlParts.Length; j++)
                 {
                     if (j % 2 == 0)
                     {
-                        HoldConns[j] = HoldConns[j].Replace("[", "`").Replace("]", "`");
+                        sqlParts[j] = sqlParts[j].Replace("[", "`").Replace("]", "`");
                         if (ps != null && ps.Length > 0)
                             foreach (DbParameter p in ps)
                             {
@@ -476,16 +476,16 @@ namespace Base.Conn
                                 // names are expected to carry a one-character prefix such as
                                 // "@id". The loop over parameters stops for a piece once that
                                 // piece holds no "@".
-                                if (!HoldConns[j].Contains("@"))
+                                if (!sqlParts[j].Contains("@"))
                                     break;
                                 else
-                                    HoldConns[j] = HoldConns[j].Replace("@" + p.ParameterName.Substring(1), "?" + p.ParameterName.Substring(1));
+                                    sqlParts[j] = sqlParts[j].Replace("@" + p.ParameterName.Substring(1), "?" + p.ParameterName.Substring(1));
                             }
                     }
                 }
-                procName = string.Join("'", HoldConns);
+                sql = string.Join("'", sqlParts);
             }
-            DbCommand cmd = dbHelper.CreateSqlsCommand(procName);
+            DbCommand cmd = dbHelper.CreateSqlsCommand(sql);
             // The connection is opened before it is assigned, because Open may replace conn with a
             // new object.
             OpenConn();
@@ -1496,16 +1496,16 @@ namespace Base.Conn
                     // the property name, must match the column name's case exactly.
                     if (columns.ContainsKey(FieldName))
                     {
-                        object obj = dr[FieldName];
+                        object value = dr[FieldName];
                         // DBNull leaves the property at the value it received from new T().
-                        if (obj != DBNull.Value)
+                        if (value != DBNull.Value)
                         {
                             // Convert.ChangeType cannot target Nullable<> types, so a property
                             // that receives a non-null value must be a plain convertible type.
                             // Strings are parsed with the current culture; for example, "1,5"
                             // reads as 1.5 under a culture that uses a decimal comma.
-                            obj = Convert.ChangeType(obj, property.PropertyType, System.Globalization.CultureInfo.CurrentCulture);
-                            property.SetValue(vo, obj, null);
+                            value = Convert.ChangeType(value, property.PropertyType, System.Globalization.CultureInfo.CurrentCulture);
+                            property.SetValue(vo, value, null);
                         }
                     }
                 }
@@ -1561,11 +1561,11 @@ namespace Base.Conn
                 }
                 if (columns.ContainsKey(FieldName))
                 {
-                    object obj = dr[FieldName];
-                    if (obj != DBNull.Value)
+                    object value = dr[FieldName];
+                    if (value != DBNull.Value)
                     {
-                        obj = Convert.ChangeType(obj, property.PropertyType, System.Globalization.CultureInfo.CurrentCulture);
-                        property.SetValue(vo, obj, null);
+                        value = Convert.ChangeType(value, property.PropertyType, System.Globalization.CultureInfo.CurrentCulture);
+                        property.SetValue(vo, value, null);
                     }
                 }
             }
@@ -1582,11 +1582,11 @@ namespace Base.Conn
             errMessage.Append(Sql);
             if (ps != null)
             {
-                foreach (DbParameter row in ps)
+                foreach (DbParameter p in ps)
                 {
                     // Each parameter is appended on its own line as "name = value", for example
                     // "DELETE FROM [t] WHERE id=@id\r\n@id = 5".
-                    errMessage.Append("\r\n" + row.ParameterName + " = " + row.Value);
+                    errMessage.Append("\r\n" + p.ParameterName + " = " + p.Value);
                 }
             }
             return errMessage.ToString();

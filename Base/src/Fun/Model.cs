@@ -80,8 +80,8 @@ namespace Base.Fun
                                 {
                                     // Convert.ChangeType cannot target Nullable<>, so the value is
                                     // converted to the underlying type first.
-                                    Type t2 = Nullable.GetUnderlyingType(info.PropertyType) == null ? info.PropertyType : Nullable.GetUnderlyingType(info.PropertyType);
-                                    info.SetValue(fileAttr, Convert.ChangeType(argValue, t2), null);
+                                    Type targetType = Nullable.GetUnderlyingType(info.PropertyType) == null ? info.PropertyType : Nullable.GetUnderlyingType(info.PropertyType);
+                                    info.SetValue(fileAttr, Convert.ChangeType(argValue, targetType), null);
                                 }
                             }
                         }
@@ -106,8 +106,7 @@ namespace Base.Fun
                     modelField mf = new modelField();
                     mf.faModel = fileAttr;
                     mf.IsValueType = item.PropertyType.IsValueType;
-                    Type ptype = item.PropertyType;
-                    mf.dbType = Object2DbType(ptype);
+                    mf.dbType = Object2DbType(item.PropertyType);
                     dic.Add(item.Name, mf);
                 }
                 modelFieldDic.TryAdd(type.FullName, dic);
