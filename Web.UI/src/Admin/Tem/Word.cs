@@ -33,7 +33,6 @@ namespace Web.UI.Admin.Tem
         /// <returns></returns>
         public static bool SysAutoDel(string TableName, string FieldName)
         {
-            bool IsAdd = false;
             // A non-numeric id from GetMdbID or Read_ID means no such model or field. In that case
             // nothing is deleted.
             string MdbID = Mdb.GetMdbID(TableName);
@@ -47,7 +46,7 @@ namespace Web.UI.Admin.Tem
                 }
             }
             // The result is false on every path.
-            return IsAdd;
+            return false;
         }
         /// <summary>
         /// 系统自动添加字段
@@ -498,9 +497,8 @@ namespace Web.UI.Admin.Tem
         /// <returns></returns>
         public bool Add1(string Mdbid)
         {
-            bool Add = true;
             WordBLL.SetIsBeing(Mdbid);
-            return Add;
+            return true;
         }
         /// <summary>
         /// 返回model
@@ -557,12 +555,11 @@ namespace Web.UI.Admin.Tem
         /// <returns></returns>
         public bool Add2(string Mdbid)
         {
-            bool Add = true;
             WordBLL.Delete_IsBeing(Mdbid);
             Base.Cache.Cache fc = new Base.Cache.Cache();
             fc.clear("Word_" + Mdbid);
             fc.Dispose();
-            return Add;
+            return true;
         }
 
         /// <summary>
@@ -642,7 +639,7 @@ namespace Web.UI.Admin.Tem
 
                         // A saved entry is matched to a column by exact, case-sensitive name
                         // equality. SysAutoAdd, by contrast, matches columns ignoring case.
-                        Web.Model.Admin.Tem.Word modBLL = wordList.Find(w => w.Wordname == fm.ColName);
+                        Web.Model.Admin.Tem.Word wordModel = wordList.Find(w => w.Wordname == fm.ColName);
 
                         #endregion
                         if (fm.IsFulltextindexed)
@@ -659,16 +656,16 @@ namespace Web.UI.Admin.Tem
                         // like the titles below.
                         Stat = HttpUtility.HtmlEncode(fmBLL.ReadDataDescription(Mdb1.Mdbname, fm.ColName, Mdb1.SqlLink));
 
-                        if (modBLL != null)
+                        if (wordModel != null)
                         {
                             // With no database description, the saved title is shown. When the
                             // description differs from the saved title, it is shown in red so the
                             // mismatch stands out.
                             if (Stat.Length == 0)
                             {
-                                Stat = HttpUtility.HtmlEncode(modBLL.Title);
+                                Stat = HttpUtility.HtmlEncode(wordModel.Title);
                             }
-                            else if (!Stat.Equals(HttpUtility.HtmlEncode(modBLL.Title)))
+                            else if (!Stat.Equals(HttpUtility.HtmlEncode(wordModel.Title)))
                             {
                                 Stat = "<font color=red>" + Stat + "</font>";
                             }
@@ -678,17 +675,17 @@ namespace Web.UI.Admin.Tem
                             {
                                 // A column counts as a key when either the saved entry or the
                                 // database column marks it as one.
-                                htmlStr.Append("<tr><td rowspan=\"2\">" + (i + 1) + "<br><img src=\"images/icon/true.png\"></td><td align=\"left\" colspan=\"2\">" + Language.getKeyValue("字段说明") + "：<input type=\"text\" value=\"" + HttpUtility.HtmlEncode(modBLL.Title) + "\" name=\"Title_" + i + "\" />&nbsp;&nbsp;" + Language.getKeyValue("类型") + "：<input type=\"hidden\" value=\"" + tbType + "\" name=\"Type_" + i + "\" />" + DataWordType.GetDataWordTypeName(tbType) + "&nbsp;&nbsp;<input type=\"hidden\" name=\"colstat_" + i + "\" value=\"" + ((modBLL.Iscolstat.Equals("1") || fm.ColStat) ? "1" : "0") + "\"/>" + ((modBLL.Iscolstat.Equals("1") || fm.ColStat) ? "<font color=red>" + Language.getKeyValue("主键") + "</font>" : "") + "&nbsp;&nbsp;" + Language.getKeyValue("字段名称") + "：" + fm.ColName + "&nbsp;&nbsp;" + (IsFullSearch.Equals("1") ? "<font color=blue>" + Language.getKeyValue("全文检索字段") + "</font>" : Language.getKeyValue("非全文检索字段")) + "<input type=\"hidden\" value=\"" + IsFullSearch + "\" name=\"IsFullSearch_" + i + "\"></td></tr>"
-                               + "<tr><td align=\"left\">" + Language.getKeyValue("字段说明") + "：<input type=\"hidden\" value=\"" + modBLL.Wordname + "\" name=\"WordName_" + i + "\">" + Stat + "</td>"
-                               + "<td align=\"left\">" + Language.getKeyValue("显示") + "：<input type=\"checkbox\" name=\"Show_" + i + "\" " + (modBLL.Show.Equals("1") ? "checked" : "") + " value=\"1\" />&nbsp;&nbsp;&nbsp;条件：<input type=\"checkbox\" " + (modBLL.Search.Equals("1") ? "checked" : "") + " name=\"Search_" + i + "\" value=\"1\" />&nbsp;&nbsp;&nbsp;" + Language.getKeyValue("排序") + "：<input type=\"checkbox\" name=\"Sort_" + i + "\" " + ((tbType.Equals("4") || tbType.Equals("7")) ? " disabled=\"disabled\"" : (modBLL.Sort.Equals("1") ? "checked" : "")) + " value=\"1\" />&nbsp;&nbsp;&nbsp;" + Language.getKeyValue("属性") + "：<select name=\"Property_" + i + "\"><option " + (modBLL.IsProperty.Equals("0") ? "selected" : "") + " value=\"0\" >" + Language.getKeyValue("其它") + "</option><option " + (modBLL.IsProperty.Equals("1") ? "selected" : "") + " value=\"1\" >" + Language.getKeyValue("标题") + "</option><option " + (modBLL.IsProperty.Equals("2") ? "selected" : "") + " value=\"2\" >" + Language.getKeyValue("内容") + "</option><option " + (modBLL.IsProperty.Equals("3") ? "selected" : "") + " value=\"3\" >" + Language.getKeyValue("摘要") + "</option><option " + (modBLL.IsProperty.Equals("4") ? "selected" : "") + " value=\"4\" >" + Language.getKeyValue("图片") + "</option></select>");
+                                htmlStr.Append("<tr><td rowspan=\"2\">" + (i + 1) + "<br><img src=\"images/icon/true.png\"></td><td align=\"left\" colspan=\"2\">" + Language.getKeyValue("字段说明") + "：<input type=\"text\" value=\"" + HttpUtility.HtmlEncode(wordModel.Title) + "\" name=\"Title_" + i + "\" />&nbsp;&nbsp;" + Language.getKeyValue("类型") + "：<input type=\"hidden\" value=\"" + tbType + "\" name=\"Type_" + i + "\" />" + DataWordType.GetDataWordTypeName(tbType) + "&nbsp;&nbsp;<input type=\"hidden\" name=\"colstat_" + i + "\" value=\"" + ((wordModel.Iscolstat.Equals("1") || fm.ColStat) ? "1" : "0") + "\"/>" + ((wordModel.Iscolstat.Equals("1") || fm.ColStat) ? "<font color=red>" + Language.getKeyValue("主键") + "</font>" : "") + "&nbsp;&nbsp;" + Language.getKeyValue("字段名称") + "：" + fm.ColName + "&nbsp;&nbsp;" + (IsFullSearch.Equals("1") ? "<font color=blue>" + Language.getKeyValue("全文检索字段") + "</font>" : Language.getKeyValue("非全文检索字段")) + "<input type=\"hidden\" value=\"" + IsFullSearch + "\" name=\"IsFullSearch_" + i + "\"></td></tr>"
+                               + "<tr><td align=\"left\">" + Language.getKeyValue("字段说明") + "：<input type=\"hidden\" value=\"" + wordModel.Wordname + "\" name=\"WordName_" + i + "\">" + Stat + "</td>"
+                               + "<td align=\"left\">" + Language.getKeyValue("显示") + "：<input type=\"checkbox\" name=\"Show_" + i + "\" " + (wordModel.Show.Equals("1") ? "checked" : "") + " value=\"1\" />&nbsp;&nbsp;&nbsp;条件：<input type=\"checkbox\" " + (wordModel.Search.Equals("1") ? "checked" : "") + " name=\"Search_" + i + "\" value=\"1\" />&nbsp;&nbsp;&nbsp;" + Language.getKeyValue("排序") + "：<input type=\"checkbox\" name=\"Sort_" + i + "\" " + ((tbType.Equals("4") || tbType.Equals("7")) ? " disabled=\"disabled\"" : (wordModel.Sort.Equals("1") ? "checked" : "")) + " value=\"1\" />&nbsp;&nbsp;&nbsp;" + Language.getKeyValue("属性") + "：<select name=\"Property_" + i + "\"><option " + (wordModel.IsProperty.Equals("0") ? "selected" : "") + " value=\"0\" >" + Language.getKeyValue("其它") + "</option><option " + (wordModel.IsProperty.Equals("1") ? "selected" : "") + " value=\"1\" >" + Language.getKeyValue("标题") + "</option><option " + (wordModel.IsProperty.Equals("2") ? "selected" : "") + " value=\"2\" >" + Language.getKeyValue("内容") + "</option><option " + (wordModel.IsProperty.Equals("3") ? "selected" : "") + " value=\"3\" >" + Language.getKeyValue("摘要") + "</option><option " + (wordModel.IsProperty.Equals("4") ? "selected" : "") + " value=\"4\" >" + Language.getKeyValue("图片") + "</option></select>");
                                 // The default-range selector and value box appear only for non-key
                                 // columns with type codes 1, 5 or 6. For other rows IsDefault_i
                                 // and DefaultValue_i are not posted.
-                                if (!modBLL.Iscolstat.Equals("1") && !fm.ColStat)
+                                if (!wordModel.Iscolstat.Equals("1") && !fm.ColStat)
                                 {
                                     if (tbType.Equals("1") || tbType.Equals("5") || tbType.Equals("6"))
                                     {
-                                        htmlStr.Append("&nbsp;&nbsp;&nbsp;<select name=\"IsDefault_" + i + "\"><option value=\"0\"" + Base.Fun.fun.isSelected(modBLL.IsDefault, "0") + ">" + Language.getKeyValue("选择默认条件范围") + "</option><option value=\"1\"" + Base.Fun.fun.isSelected(modBLL.IsDefault, "1") + ">" + Language.getKeyValue("前台条件") + "</option><option value=\"2\"" + Base.Fun.fun.isSelected(modBLL.IsDefault, "2") + ">" + Language.getKeyValue("预览及前台条件") + "</option></select>&nbsp;" + Language.getKeyValue("值") + "：<input type=\"text\" name=\"DefaultValue_" + i + "\" value=\"" + HttpUtility.HtmlEncode(modBLL.DefaultValue) + "\" size=\"4\" />");
+                                        htmlStr.Append("&nbsp;&nbsp;&nbsp;<select name=\"IsDefault_" + i + "\"><option value=\"0\"" + Base.Fun.fun.isSelected(wordModel.IsDefault, "0") + ">" + Language.getKeyValue("选择默认条件范围") + "</option><option value=\"1\"" + Base.Fun.fun.isSelected(wordModel.IsDefault, "1") + ">" + Language.getKeyValue("前台条件") + "</option><option value=\"2\"" + Base.Fun.fun.isSelected(wordModel.IsDefault, "2") + ">" + Language.getKeyValue("预览及前台条件") + "</option></select>&nbsp;" + Language.getKeyValue("值") + "：<input type=\"text\" name=\"DefaultValue_" + i + "\" value=\"" + HttpUtility.HtmlEncode(wordModel.DefaultValue) + "\" size=\"4\" />");
                                     }
                                 }
                                 htmlStr.Append("</td></tr>");
@@ -699,7 +696,7 @@ namespace Web.UI.Admin.Tem
                                 // In this branch the type shown and posted is the saved entry's
                                 // type, not the one computed from the column. There is no
                                 // IsFullSearch_i input either.
-                                htmlStr.Append("<tr><td>" + (i + 1) + "<br><img src=\"images/icon/true.png\"></td><td align=\"left\" colspan=\"2\">" + Language.getKeyValue("字段说明") + "：<input type=\"text\" value=\"" + HttpUtility.HtmlEncode(modBLL.Title) + "\" name=\"Title_" + i + "\" />&nbsp;&nbsp;" + Language.getKeyValue("类型") + "：<input type=\"hidden\" value=\"" + modBLL.Type + "\" name=\"Type_" + i + "\" />" + DataWordType.GetDataWordTypeName(modBLL.Type) + "&nbsp;&nbsp;<input type=\"hidden\" name=\"colstat_" + i + "\" value=\"" + ((modBLL.Iscolstat.Equals("1") || fm.ColStat) ? "1" : "0") + "\"/>" + ((modBLL.Iscolstat.Equals("1") || fm.ColStat) ? "<font color=red>" + Language.getKeyValue("主键") + "</font>" : "") + "&nbsp;&nbsp;" + Language.getKeyValue("字段名称") + "：" + fm.ColName + "<input type=\"hidden\" value=\"" + modBLL.Wordname + "\" name=\"WordName_" + i + "\"></td></tr>");
+                                htmlStr.Append("<tr><td>" + (i + 1) + "<br><img src=\"images/icon/true.png\"></td><td align=\"left\" colspan=\"2\">" + Language.getKeyValue("字段说明") + "：<input type=\"text\" value=\"" + HttpUtility.HtmlEncode(wordModel.Title) + "\" name=\"Title_" + i + "\" />&nbsp;&nbsp;" + Language.getKeyValue("类型") + "：<input type=\"hidden\" value=\"" + wordModel.Type + "\" name=\"Type_" + i + "\" />" + DataWordType.GetDataWordTypeName(wordModel.Type) + "&nbsp;&nbsp;<input type=\"hidden\" name=\"colstat_" + i + "\" value=\"" + ((wordModel.Iscolstat.Equals("1") || fm.ColStat) ? "1" : "0") + "\"/>" + ((wordModel.Iscolstat.Equals("1") || fm.ColStat) ? "<font color=red>" + Language.getKeyValue("主键") + "</font>" : "") + "&nbsp;&nbsp;" + Language.getKeyValue("字段名称") + "：" + fm.ColName + "<input type=\"hidden\" value=\"" + wordModel.Wordname + "\" name=\"WordName_" + i + "\"></td></tr>");
                                 htmlStr.Append("<tr style=\"height:1px;font-size:0px;\"><td colspan=\"2\" style=\"height:1px;font-size:0px;border:0px;padding:0px;\"><hr/></td></tr>");
                             }
                         }
