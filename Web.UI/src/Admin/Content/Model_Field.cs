@@ -20,21 +20,21 @@ namespace Web.UI.Admin.Content
         /// <param name="ClassID">栏目ID</param>
         public static void Dispose(string ModelID, string UserID, string ListType, string Type, string ClassID)
         {
-            string n = ListType.Equals("1") ? "2" : "1";
+            string suffix = ListType.Equals("1") ? "2" : "1";
             string FileName = "Template/System/Model/Field_" + ModelID + "_[" + ListType + "]" + Type + "_" + UserID + "_" + ClassID;
             Database db = new Database();
             DataTable dt = db.GetData(string.Format(Web.Model.Admin.Content.Model_Field.TableField, "[Model_Field]", "[FieldID] in (select [Field] From [Model_View] Where [ClassID]=@ClassID and [Type]=@Type and [ListType]=@ListType and [UserID]=@UserID)"),
                 db.CreateParameter("@ClassID", ClassID), db.CreateParameter("@Type", Type), db.CreateParameter("@ListType", ListType), db.CreateParameter("@UserID", UserID));
             string TableName = db.GetValue("select [TableName] from [Model] where [ModelID]=@ModelID", db.CreateParameter("@ModelID", ModelID)).ToString();
             db.Dispose();
-            List<string> L = new List<string>();
+            List<string> columns = new List<string>();
             foreach (DataRow dr in dt.Rows)
             {
-                L.Add("[" + dr["FieldName"] + "]");
+                columns.Add("[" + dr["FieldName"] + "]");
             }
             dt.TableName = "Model_Field";
-            dt.WriteXml(Base.IO.Dir.Combine(Management.RealDirectory(), FileName + "View" + n + ".yq"), XmlWriteMode.WriteSchema);
-            global::System.IO.File.WriteAllText(Base.IO.Dir.Combine(Management.RealDirectory(), FileName + "ViewSql" + n + ".yq"), "Select " + string.Join(",", L.ToArray()) + " From [" + TablePrefix.GetTableName(TableName) + "]");
+            dt.WriteXml(Base.IO.Dir.Combine(Management.RealDirectory(), FileName + "View" + suffix + ".yq"), XmlWriteMode.WriteSchema);
+            global::System.IO.File.WriteAllText(Base.IO.Dir.Combine(Management.RealDirectory(), FileName + "ViewSql" + suffix + ".yq"), "Select " + string.Join(",", columns.ToArray()) + " From [" + TablePrefix.GetTableName(TableName) + "]");
             dt.Dispose();
         }
     }

@@ -27,13 +27,13 @@ namespace Web.UI.Admin.Content
 
             // The split must come before Del, because Del still needs the full list in Field and
             // the loop below overwrites it.
-            string[] T = ViewModel.Field.Split(',');
+            string[] fieldIDs = ViewModel.Field.Split(',');
             Del(ViewModel);
 
-            for (int i = 0; i < T.Length; i++)
+            for (int i = 0; i < fieldIDs.Length; i++)
             {
 
-                ViewModel.Field = T[i];
+                ViewModel.Field = fieldIDs[i];
                 ViewBLL.Insert(ViewModel);
 
             }
@@ -43,15 +43,15 @@ namespace Web.UI.Admin.Content
         /// </summary>
         public static Boolean FieldIDClose(Web.Model.Admin.Content.Model_View ViewModel)
         {
-            Boolean T = false;
+            Boolean exists = false;
             Web.BLL.Admin.Content.Model_View model = new Web.BLL.Admin.Content.Model_View();
 
             if (fun.pnumeric(model.FieldIDClose(ViewModel)))
             {
-                T = true;
+                exists = true;
             }
 
-            return T;
+            return exists;
 
         }
 
@@ -94,49 +94,49 @@ namespace Web.UI.Admin.Content
 
 
         /// <summary>
-        /// M is the model id. For ListType "0" it comes from the category (Type "0") or the special
+        /// ModelID is the model id. For ListType "0" it comes from the category (Type "0") or the special
         /// (Type "1"), and any other Type leaves it "". Otherwise ClassID itself is the model id.
         /// </summary>
         public static void ClassDel(string ListType,string Type, string ClassID)
         {
 
 
-            String M = "";
+            String ModelID = "";
 
             if (ListType.Equals("0"))
             {
                 if (Type.Equals("0"))
                 {
-                    M = Category.GetModelId(ClassID);
+                    ModelID = Category.GetModelId(ClassID);
                 }
                 else if (Type.Equals("1"))
                 {
-                    M = Special.GetModelId(ClassID);
+                    ModelID = Special.GetModelId(ClassID);
                 }
             }
             else 
             {
-                M = ClassID;
+                ModelID = ClassID;
             }
 
             Web.BLL.Admin.Content.Model_View model = new Web.BLL.Admin.Content.Model_View();
             // Users are read before the rows are deleted, because their ids are needed to name the
             // files.
-            List<Web.Model.Admin.Content.Model_View> L = model.ReadListUserID(Type, ClassID,ListType);
-            foreach (Web.Model.Admin.Content.Model_View F in L)
+            List<Web.Model.Admin.Content.Model_View> users = model.ReadListUserID(Type, ClassID,ListType);
+            foreach (Web.Model.Admin.Content.Model_View user in users)
             {
                 if (ListType.Equals("1"))
                 {
-                    // ListType "1" files end in "2" and all others in "1". For example, M=7,
+                    // ListType "1" files end in "2" and all others in "1". For example, ModelID=7,
                     // ListType=1, Type=0, UserID=12, ClassID=34 gives "Field_7_[1]0_12_34View2.yq"
                     // plus the matching ViewSql2 file.
-                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + M + "_[" + ListType + "]" + Type + "_" + F.UserID + "_" + ClassID + "View2.yq"));
-                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + M + "_[" + ListType + "]" + Type + "_" + F.UserID + "_" + ClassID + "ViewSql2.yq"));
+                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + ModelID + "_[" + ListType + "]" + Type + "_" + user.UserID + "_" + ClassID + "View2.yq"));
+                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + ModelID + "_[" + ListType + "]" + Type + "_" + user.UserID + "_" + ClassID + "ViewSql2.yq"));
                 }
                 else
                 {
-                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + M + "_[" + ListType + "]" + Type + "_" + F.UserID + "_" + ClassID + "View1.yq"));
-                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + M + "_[" + ListType + "]" + Type + "_" + F.UserID + "_" + ClassID + "ViewSql1.yq"));
+                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + ModelID + "_[" + ListType + "]" + Type + "_" + user.UserID + "_" + ClassID + "View1.yq"));
+                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + ModelID + "_[" + ListType + "]" + Type + "_" + user.UserID + "_" + ClassID + "ViewSql1.yq"));
                 }
             }
 
@@ -192,37 +192,37 @@ namespace Web.UI.Admin.Content
 
             try
             {
-                String M = "";
+                String ModelID = "";
                 if (ViewModel.ListType.Equals("0"))
                 {
 
                     if (ViewModel.Type.Equals("0"))
                     {
-                        M = Category.GetModelId(ViewModel.ClassID);
+                        ModelID = Category.GetModelId(ViewModel.ClassID);
                     }
                     else if (ViewModel.Type.Equals("1"))
                     {
 
-                        M = Special.GetModelId(ViewModel.ClassID);
+                        ModelID = Special.GetModelId(ViewModel.ClassID);
                     }
 
                 }
                 else 
                 {
-                    M = ViewModel.ClassID;
+                    ModelID = ViewModel.ClassID;
                 }
 
                 ViewBLL.Delete_User(ViewModel.ClassID, ViewModel.Type,ViewModel.ListType, ViewModel.UserID);
 
                 if (ViewModel.ListType.Equals("1"))
                 {
-                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + M + "_[" + ViewModel.ListType + "]" + ViewModel.Type + "_" + ViewModel.UserID + "_" + ViewModel.ClassID + "View2.yq"));
-                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + M + "_[" + ViewModel.ListType + "]" + ViewModel.Type + "_" + ViewModel.UserID + "_" + ViewModel.ClassID + "ViewSql2.yq"));
+                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + ModelID + "_[" + ViewModel.ListType + "]" + ViewModel.Type + "_" + ViewModel.UserID + "_" + ViewModel.ClassID + "View2.yq"));
+                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + ModelID + "_[" + ViewModel.ListType + "]" + ViewModel.Type + "_" + ViewModel.UserID + "_" + ViewModel.ClassID + "ViewSql2.yq"));
                 }
                 else
                 {
-                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + M + "_[" + ViewModel.ListType + "]" + ViewModel.Type + "_" + ViewModel.UserID + "_" + ViewModel.ClassID + "View1.yq"));
-                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + M + "_[" + ViewModel.ListType + "]" + ViewModel.Type + "_" + ViewModel.UserID + "_" + ViewModel.ClassID + "ViewSql1.yq"));
+                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + ModelID + "_[" + ViewModel.ListType + "]" + ViewModel.Type + "_" + ViewModel.UserID + "_" + ViewModel.ClassID + "View1.yq"));
+                    File.DelFile(Base.Fun.Management.RealDirectory("Template/System/Model/Field_" + ModelID + "_[" + ViewModel.ListType + "]" + ViewModel.Type + "_" + ViewModel.UserID + "_" + ViewModel.ClassID + "ViewSql1.yq"));
                 }
 
             }
@@ -245,37 +245,33 @@ namespace Web.UI.Admin.Content
                 Model_View MV = new Model_View();
 
                 // Read before Delete(Field) so the affected users are still known.
-                List<Web.Model.Admin.Content.Model_View> L = model.ReadListUserID(Field);
+                List<Web.Model.Admin.Content.Model_View> users = model.ReadListUserID(Field);
 
-                if (L != null)
+                if (users != null)
                 {
-                    global::System.Data.DataTable dt = new global::System.Data.DataTable();
-
 
                     if (Type.Equals("1"))
                     {
                         model.Delete(Field);
                     }
 
-                    foreach (Web.Model.Admin.Content.Model_View F in L)
+                    foreach (Web.Model.Admin.Content.Model_View user in users)
                     {
-                        List<Web.Model.Admin.Content.Model_View> L2 = model.ReadListOnUserID(F.UserID);
+                        List<Web.Model.Admin.Content.Model_View> userViews = model.ReadListOnUserID(user.UserID);
 
-                        if (L2 != null)
+                        if (userViews != null)
                         {
 
-                            foreach (Web.Model.Admin.Content.Model_View F2 in L2)
+                            foreach (Web.Model.Admin.Content.Model_View userView in userViews)
                             {
                                 // Each row is rebuilt under the outer user's id.
-                                F2.UserID=F.UserID;
-                                MV.UserCreate(F2);
+                                userView.UserID=user.UserID;
+                                MV.UserCreate(userView);
                             }
                         }
 
 
                     }
-
-                    dt.Dispose();
 
                 }
             }

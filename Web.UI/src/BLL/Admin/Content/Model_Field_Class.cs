@@ -14,9 +14,9 @@ namespace Web.BLL.Admin.Content
         public List<Web.Model.Admin.Content.Model_Field_Class> ReadClass(string LayoutID)
         {
             Database db = new Database();
-            List<Web.Model.Admin.Content.Model_Field_Class> L = db.selectListWhere<Web.Model.Admin.Content.Model_Field_Class>("[Model_Field_Class]", "[LayoutID]=@LayoutID", "order by [OrderID] desc", db.CreateParameter("@LayoutID", LayoutID));
+            List<Web.Model.Admin.Content.Model_Field_Class> list = db.selectListWhere<Web.Model.Admin.Content.Model_Field_Class>("[Model_Field_Class]", "[LayoutID]=@LayoutID", "order by [OrderID] desc", db.CreateParameter("@LayoutID", LayoutID));
             db.Dispose();
-            return L;
+            return list;
         }
 
         /// <summary>

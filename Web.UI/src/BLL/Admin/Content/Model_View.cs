@@ -31,14 +31,14 @@ namespace Web.BLL.Admin.Content
         /// </summary>
         private string FieldIn(Database db, string Field, List<DbParameter> ps)
         {
-            string[] T = Field.Split(',');
-            string s = "";
-            for (int i = 0; i < T.Length; i++)
+            string[] ids = Field.Split(',');
+            string placeholders = "";
+            for (int i = 0; i < ids.Length; i++)
             {
-                s += (i > 0 ? "," : "") + "@f" + i;
-                ps.Add(db.CreateParameter("@f" + i, T[i]));
+                placeholders += (i > 0 ? "," : "") + "@f" + i;
+                ps.Add(db.CreateParameter("@f" + i, ids[i]));
             }
-            return s;
+            return placeholders;
         }
 
         /// <summary>
@@ -62,18 +62,18 @@ namespace Web.BLL.Admin.Content
             List<DbParameter> ps = ViewPs(db, m.ClassID, m.Type, m.ListType, m.UserID);
             DataTable dt = db.GetData("select [Field] from [Model_View] where " + ViewWhere + " and [UserID]=@UserID order by [ID]", ps.ToArray());
             db.Dispose();
-            List<string> L = new List<string>();
+            List<string> fields = new List<string>();
             foreach (DataRow dr in dt.Rows)
             {
-                L.Add(dr["Field"].ToString());
+                fields.Add(dr["Field"].ToString());
             }
-            Web.Model.Admin.Content.Model_View v = new Web.Model.Admin.Content.Model_View();
-            v.ClassID = m.ClassID;
-            v.Type = m.Type;
-            v.ListType = m.ListType;
-            v.UserID = m.UserID;
-            v.Field = string.Join(",", L.ToArray());
-            return v;
+            Web.Model.Admin.Content.Model_View view = new Web.Model.Admin.Content.Model_View();
+            view.ClassID = m.ClassID;
+            view.Type = m.Type;
+            view.ListType = m.ListType;
+            view.UserID = m.UserID;
+            view.Field = string.Join(",", fields.ToArray());
+            return view;
         }
 
         /// <summary>
@@ -131,9 +131,9 @@ namespace Web.BLL.Admin.Content
         public List<Web.Model.Admin.Content.Model_View> ReadListUserID(string Type, string ClassID, string ListType)
         {
             Database db = new Database();
-            List<Web.Model.Admin.Content.Model_View> L = db.GetModelList<Web.Model.Admin.Content.Model_View>("select distinct [UserID] from [Model_View] where " + ViewWhere, ViewPs(db, ClassID, Type, ListType).ToArray());
+            List<Web.Model.Admin.Content.Model_View> list = db.GetModelList<Web.Model.Admin.Content.Model_View>("select distinct [UserID] from [Model_View] where " + ViewWhere, ViewPs(db, ClassID, Type, ListType).ToArray());
             db.Dispose();
-            return L;
+            return list;
         }
 
         /// <summary>
@@ -143,9 +143,9 @@ namespace Web.BLL.Admin.Content
         {
             Database db = new Database();
             List<DbParameter> ps = new List<DbParameter>();
-            List<Web.Model.Admin.Content.Model_View> L = db.GetModelList<Web.Model.Admin.Content.Model_View>("select distinct [UserID] from [Model_View] where [Field] in (" + FieldIn(db, Field, ps) + ")", ps.ToArray());
+            List<Web.Model.Admin.Content.Model_View> list = db.GetModelList<Web.Model.Admin.Content.Model_View>("select distinct [UserID] from [Model_View] where [Field] in (" + FieldIn(db, Field, ps) + ")", ps.ToArray());
             db.Dispose();
-            return L;
+            return list;
         }
 
         /// <summary>
@@ -154,9 +154,9 @@ namespace Web.BLL.Admin.Content
         public List<Web.Model.Admin.Content.Model_View> ReadListOnUserID(string UserID)
         {
             Database db = new Database();
-            List<Web.Model.Admin.Content.Model_View> L = db.GetModelList<Web.Model.Admin.Content.Model_View>("select distinct [ClassID],[Type],[ListType],[UserID] from [Model_View] where [UserID]=@UserID", db.CreateParameter("@UserID", UserID));
+            List<Web.Model.Admin.Content.Model_View> list = db.GetModelList<Web.Model.Admin.Content.Model_View>("select distinct [ClassID],[Type],[ListType],[UserID] from [Model_View] where [UserID]=@UserID", db.CreateParameter("@UserID", UserID));
             db.Dispose();
-            return L;
+            return list;
         }
 
         /// <summary>
