@@ -21,18 +21,18 @@ namespace Web.UI
 
             TypeFilter filter = new TypeFilter(InterfaceFilter);
             string realDirectory = Base.Fun.Management.RealDirectory();
-            foreach (string str2 in Base.IO.Dir.ReadDirFile(realDirectory + "bin", "*.dll"))
+            foreach (string dllName in Base.IO.Dir.ReadDirFile(realDirectory + "bin", "*.dll"))
             {
                 string noCheckDllName = "Base.dll,BigFileUploadHandle.dll,CKFinder.dll,CmsHtml.dll,createcss.dll,DiffieHellman.dll,HttpHandler.dll,ICSharpCode.SharpZipLib.dll,Interop.ADODB.dll,Interop.ADOX.dll,Lucene.Net.dll,Management.dll,MimeDecoder.dll,MongoDB.Bson.dll,MongoDB.Driver.dll,MySql.Data.dll,Newtonsoft.Json.Net20.dll,NPOI.dll,PanGu.dll,PanGu.Lucene.Analyzer.dll,PicFun.dll,SyCms.dll,SyCms.Window.dll,Web.BLL.dll,Web.DAL.dll,Web.Install.dll,Web.Model.dll,Web.UI.dll,WebLogin.dll,WebUser.dll,Winista.HtmlParser.dll,WordPlugin.dll,NPOI.OpenXml4Net.dll,NPOI.OpenXmlFormats.dll,NPOI.OOXML.dll,Tamir.SharpSSH.dll,Renci.SshNet.dll";//排除内置dll
                 // Only a file named exactly as a listed entry is skipped.
-                if (Array.IndexOf(noCheckDllName.Split(','), str2) < 0 && !str2.Contains(".Interface."))
+                if (Array.IndexOf(noCheckDllName.Split(','), dllName) < 0 && !dllName.Contains(".Interface."))
                 {
                     try
                     {
                         string name = "";
                         // A reflection-only load inspects types without running add-in code. Its
                         // dependencies are found through the resolver below.
-                        Assembly assembly = Assembly.ReflectionOnlyLoadFrom(realDirectory + "bin/" + str2);
+                        Assembly assembly = Assembly.ReflectionOnlyLoadFrom(realDirectory + "bin/" + dllName);
                         foreach (Type type in assembly.GetTypes())
                         {
                             Type[] interfaces = type.FindInterfaces(filter, qualifiedInterfaceName);
@@ -43,20 +43,20 @@ namespace Web.UI
                                 // attribute becomes the display name.
                                 foreach (CustomAttributeData attr in type.GetCustomAttributesData())
                                 {
-                                    foreach (CustomAttributeTypedArgument d in attr.ConstructorArguments)
+                                    foreach (CustomAttributeTypedArgument argument in attr.ConstructorArguments)
                                     {
-                                        name = d.Value.ToString();
+                                        name = argument.Value.ToString();
                                         break;
                                     }
                                     break;
                                 }
                                 if (string.IsNullOrEmpty(name))
                                 {
-                                    list.Add(str2 + ":" + type.FullName);
+                                    list.Add(dllName + ":" + type.FullName);
                                 }
                                 else
                                 {
-                                    list.Add(str2 + ":" + type.FullName + "{" + name + "}");
+                                    list.Add(dllName + ":" + type.FullName + "{" + name + "}");
                                 }
                             }
                         }

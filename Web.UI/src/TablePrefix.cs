@@ -4,8 +4,7 @@ namespace Web.UI
     {
         protected static string GetTablePrefix()
         {
-            string StrTable = "";
-            return StrTable;
+            return "";
         }
 
         /// <summary>

@@ -75,15 +75,15 @@ namespace Web.UI.Admin
             {
                 Response.Append("<ol>");
 
-                foreach (string c in Arr)
+                foreach (string id in Arr)
                 {
                     if (Type.Equals("0"))
                     {
-                        Response.Append("<li>[" + HttpUtility.HtmlEncode(c) + "]" + Web.UI.Admin.Category.GetClassName(c) + "</li>");
+                        Response.Append("<li>[" + HttpUtility.HtmlEncode(id) + "]" + Web.UI.Admin.Category.GetClassName(id) + "</li>");
                     }
                     else
                     { 
-                        Response.Append("<li>[" + HttpUtility.HtmlEncode(c) + "]" + Web.UI.Admin.Special.GetSpecialName(c) + "</li>");
+                        Response.Append("<li>[" + HttpUtility.HtmlEncode(id) + "]" + Web.UI.Admin.Special.GetSpecialName(id) + "</li>");
                     }
                 }
                 Response.Append("</ol>");
@@ -103,11 +103,11 @@ namespace Web.UI.Admin
 
             if (QueryString.StartsWith("{") && QueryString.EndsWith("}"))
             {
-                Dictionary<String, Object> T = JsonHelper.JsonToDictionary(QueryString);
+                Dictionary<String, Object> pairs = JsonHelper.JsonToDictionary(QueryString);
                 QueryString = "";
-                foreach (String V in T.Keys)
+                foreach (String key in pairs.Keys)
                 {
-                    QueryString = QueryString + "&" + V + "=" + T[V];
+                    QueryString = QueryString + "&" + key + "=" + pairs[key];
                 }
             }
 
@@ -155,18 +155,18 @@ namespace Web.UI.Admin
                         {
                             // Empty segments such as the middle of "3,,5" are dropped, and each id
                             // is checked again before use.
-                            String[] T = specialid.Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries);
+                            String[] ids = specialid.Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries);
 
                             String Domain = "";
                             String FileName = "";
-                            for (int i = 0; i < T.Length; i++)
+                            for (int i = 0; i < ids.Length; i++)
                             {
                                 Special SPBLL = new Special();
                                 Web.Model.Admin.Special model = new Web.Model.Admin.Special();
 
-                                if (fun.pnumeric(T[i]))
+                                if (fun.pnumeric(ids[i]))
                                 {
-                                    if (SPBLL.ViewOne(ref model, T[i]))
+                                    if (SPBLL.ViewOne(ref model, ids[i]))
                                     {
                                         String DomainID = model.DoMainId;
 
@@ -177,17 +177,17 @@ namespace Web.UI.Admin
                                         {
                                             if(fun.pnumeric(model.ParentId))
                                             { 
-                                                 String T1=Special.DoMain(model.ParentId);
+                                                 String ParentDomainID=Special.DoMain(model.ParentId);
 
-                                                 if (fun.pnumeric(T1))
+                                                 if (fun.pnumeric(ParentDomainID))
                                                  {
-                                                     DomainID = T1;
+                                                     DomainID = ParentDomainID;
                                                  }
                                             }
                                         }
 
                                         Web.UI.Admin.NoTable.Domain.GetDomain(DomainID, ref Domain,ref FileName);
-                                        Special.CreateSpecial(createhtml, T[i], model.SpecialUrl, model.Index_Tem, model.ListUrl, model.List_Tem, DomainID, Domain, FileName, ResponseFileName);
+                                        Special.CreateSpecial(createhtml, ids[i], model.SpecialUrl, model.Index_Tem, model.ListUrl, model.List_Tem, DomainID, Domain, FileName, ResponseFileName);
                                     }
                                 }
                             }

@@ -33,14 +33,14 @@ namespace Web.UI.Html
             // other page is returned unchanged, and a null page throws here.
             if (ContentHtml.Contains("<sycms") && ContentHtml.Contains(" type="))
             {
-                CmsHtml.Html h = new CmsHtml.Html();
-                h.SetAppVarList = AppVarList;
-                h.SetQuerystring = SetQuerystring;
-                h.IsDemo = 1;
-                h.FileName = "1.dhtml";
-                h.TemContent = ContentHtml;
-                ContentHtml = h.CreateHtml();
-                h.Dispose();
+                CmsHtml.Html html = new CmsHtml.Html();
+                html.SetAppVarList = AppVarList;
+                html.SetQuerystring = SetQuerystring;
+                html.IsDemo = 1;
+                html.FileName = "1.dhtml";
+                html.TemContent = ContentHtml;
+                ContentHtml = html.CreateHtml();
+                html.Dispose();
             }
 
             return ContentHtml;
